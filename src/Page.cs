@@ -57,8 +57,7 @@ namespace ChartDragDrop
             this.rightChart.DefaultView.ChartArea.AxisX.AddRange(1, 20, 1);
             rightChart.DefaultView.ChartArea.EnableAnimations = false;
 
-            // Each chart is both a source and a target; dropping a bar back onto its own chart is
-            // caught by the Contains checks in the info handlers.
+            // Each chart is both a source and a target; a bar dropped back onto its own chart stays.
             RadDragAndDropManager.AddDragQueryHandler(leftChart, this.OnDragQuery);
             RadDragAndDropManager.AddDragInfoHandler(leftChart, this.OnDragInfo);
             RadDragAndDropManager.AddDragQueryHandler(rightChart, this.OnDragQuery);
@@ -76,8 +75,8 @@ namespace ChartDragDrop
         }
 
         /// <summary>
-        /// Runs on the source chart once the drag completes, and removes the point only if this
-        /// chart's first series holds it.
+        /// Runs on the source chart once the drag completes, and removes the point only if it was
+        /// dropped on another chart and this chart's first series holds it.
         /// </summary>
         private void OnDragInfo(object sender, DragDropEventArgs e)
         {
@@ -86,7 +85,7 @@ namespace ChartDragDrop
                 var chart = sender as RadChart;
                 var dataPoint = e.Options.Payload as DataPoint;
 
-                if (chart != null)
+                if (chart != null && chart != e.Options.Destination)
                 {
                     if (chart.DefaultView.ChartArea.DataSeries[0].Contains(dataPoint))
                     {

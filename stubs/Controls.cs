@@ -175,8 +175,8 @@ namespace Telerik.Windows.Controls.DragDrop
             if (destination != null && Convert.ToBoolean(source.GetValue(AllowDragProperty))
                 && Raise(source, DragQueryEvent, options, DragStatus.DragQuery) && Raise(destination, DropQueryEvent, options, DragStatus.DropQuery))
             {
-                Raise(source, DragInfoEvent, options, DragStatus.DragComplete);
                 Raise(destination, DropInfoEvent, options, DragStatus.DropComplete);
+                Raise(source, DragInfoEvent, options, DragStatus.DragComplete);
             }
         }
 

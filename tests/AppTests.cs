@@ -46,13 +46,13 @@ namespace ChartDragDrop.Tests
         }
 
         [Fact]
-        public void BarDroppedOnItsOwnChartGoesToItsEndAndOnTheGridStays()
+        public void BarDroppedOnItsOwnChartOrOnTheGridStays()
         {
             var (left, _) = Start();
 
             RadDragAndDropManager.DragAndDrop(BarOf(left, 0), left);
             RadDragAndDropManager.DragAndDrop(BarOf(left, 0), left.Parent);
-            Assert.Equal(Left.Skip(1).Append(0), Values(left));
+            Assert.Equal(Left, Values(left));
         }
 
         [Fact]
