@@ -13,7 +13,6 @@ namespace ChartDragDrop
 {
     public partial class Page : UserControl
     {
-        #region ctor
         /// <summary>
         /// Builds two bar charts of ten random points each and wires both charts as drag sources
         /// and drop targets, so a bar can move either way.
@@ -147,6 +146,5 @@ namespace ChartDragDrop
                 e.Options.ArrowCue = RadDragAndDropManager.GenerateArrowCue();
             }
         }
-        #endregion
     }
 }
